@@ -251,7 +251,6 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray
 		{
 			try
 			{
-				this.ShowDialog();
 				this.ShowDialog(this.Owner);
 			}
 			catch(Exception e)
@@ -263,7 +262,7 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray
 
 		internal static string LoadString(string resId)
 		{
-			return null;
+			return new ResourceManager(typeof(DtmFormForHostingActiveXControl)).GetString(resId);
 		}
 		#region Internal methods
 		private void CloseWindow(bool forced, ref System.ComponentModel.CancelEventArgs e)

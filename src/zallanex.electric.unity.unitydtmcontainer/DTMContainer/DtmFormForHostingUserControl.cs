@@ -169,7 +169,7 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray {
 			}
 		}
 		internal static string LoadString(string resId) {
-			return null;
+			return DtmFormForHostingActiveXControl.LoadString(resId);
 		}
 	}
 }
