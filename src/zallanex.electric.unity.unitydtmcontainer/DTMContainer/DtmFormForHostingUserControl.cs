@@ -96,9 +96,7 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray {
 		    this.m_activeXPanel.SuspendLayout(); this.SuspendLayout();
 		    System.Drawing.Size sizeDiff = this.Size - this.m_activeXPanel.Size;
 		    this.m_userControl = ((System.Windows.Forms.UserControl) control);
-		    System.Drawing.Size ctrlSize;
-			System.Drawing.Size userControlSize = this.m_userControl.Size;
-			ctrlSize = new System.Drawing.Size(userControlSize.Width, m_userControl.Size.Height);
+		    System.Drawing.Size ctrlSize = new System.Drawing.Size(this.m_userControl.Size.Width, this.m_userControl.Size.Height);
 			this.m_userControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.SetStyle(System.Windows.Forms.ControlStyles.FixedWidth | System.Windows.Forms.ControlStyles.FixedHeight, !this.m_sizable);
 			this.FormBorderStyle = (this.m_sizable ? System.Windows.Forms.FormBorderStyle.Sizable : System.Windows.Forms.FormBorderStyle.FixedSingle);
