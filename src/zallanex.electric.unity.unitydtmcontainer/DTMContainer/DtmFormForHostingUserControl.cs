@@ -9,7 +9,7 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray {
 	using System.Resources;
 	
 	/// <summary>
-	/// Summary description for ActiveXHostWindow.
+	/// Summary description for DtmFormForHostingUserControl.
 	/// </summary>
 	public class DtmFormForHostingUserControl : System.Windows.Forms.Form, IEnvironmentWindowEx, IEnvironmentWindow {
 		
