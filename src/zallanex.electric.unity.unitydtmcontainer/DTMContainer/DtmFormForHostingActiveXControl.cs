@@ -142,7 +142,7 @@ namespace Zallanex.Electric.Unity.UnityDtmUserControlLibray
 			catch (Exception ex)
 			{
 				DialogResult result = MessageBox.Show(this,
-					string.Format("{0}\n{1}", ex.Message.ToString(), LoadString("frmActiveX001")),
+					string.Format("{0}\n{1}", ex.Message, LoadString("frmActiveX001")),
 					LoadString("frmActiveX002"),
 					MessageBoxButtons.YesNo,
 					MessageBoxIcon.Stop,
